@@ -38,15 +38,15 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 0;
         AudioListener.volume = 0;
         aud = GetComponent<AudioSource>();
-        // GunSelection 1 and 2 pick the second and third bus; any other value, including an unset
-        // key read as 0, falls back to the first bus.
-        if (PlayerPrefs.GetInt("GunSelection") == 1)
+        // GunSelection 2 and 3 pick the second and third bus; any other value, including 1 and an
+        // unset key read as 0, falls back to the first bus.
+        if (PlayerPrefs.GetInt("GunSelection") == 2)
         {
             buses.transform.GetChild(1).gameObject.SetActive(true);
             rigidbodypause = buses.transform.FindChild("Bus 2").GetComponent<RigidbodyPause>();
 
         }
-        else if (PlayerPrefs.GetInt("GunSelection") == 2)
+        else if (PlayerPrefs.GetInt("GunSelection") == 3)
         {
             buses.transform.GetChild(2).gameObject.SetActive(true);
             rigidbodypause = buses.transform.FindChild("Bus 3").GetComponent<RigidbodyPause>();
@@ -207,7 +207,8 @@ public class GameManager : MonoBehaviour
             mainPlayer.transform.parent = DriveScript.currentBus.transform;
             stick.GetComponent<Image>().enabled = false;
             stickBackground.GetComponent<Image>().enabled = false;
-            // Driving enables the second-to-last bus child, while walking disables the last one.
+            // The player was just made the bus's last child, so the second-to-last child here is the
+            // bus's own last part; walking unparents the player first and disables that same part.
             DriveScript.currentBus.transform.GetChild(DriveScript.currentBus.transform.childCount - 2).gameObject.SetActive(true);
             DriveScript.currentBus.GetComponent<AudioSource>().enabled = true;
             DriveScript.currentBus.transform.GetChild(2).GetChild(2).gameObject.SetActive(true);
