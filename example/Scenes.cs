@@ -276,8 +276,8 @@ public static class Scenes
 		Make("Headlights", lights);
 		Make("Taillights", lights);
 		Make("Siren", lights, false);
-		// The last part is shown only while driving.
 		Make("Seats", bus.transform);
+		// Shown only while driving.
 		Make("Dashboard", bus.transform, false);
 	}
 
