@@ -160,6 +160,7 @@ public static class Scenes
 
 	static void Level1()
 	{
+		holds.Clear();
 		// The canvas comes first, so that GameManager.Start runs before the other scripts' Start.
 		GameObject canvas = Make("Canvas", null);
 		GameManager manager = canvas.AddComponent<GameManager>();

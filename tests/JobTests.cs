@@ -128,7 +128,7 @@ public class JobTests
 	{
 		string output = new Game().Play([.. Level(1), "axis Vertical 1", "axis Horizontal 1", "wait 1", "axis Horizontal 0.4", "show Player",
 			"axis Vertical -1", "wait 1", "show Player", "axis Horizontal -1", "axis Vertical 0.5", "wait 0.5", "show Player"]);
-		float[] turned = Part(output, "Player", "rotation").Select(rotation => Y(rotation)).ToArray();
+		float[] turned = Part(output, "Player", "rotation").Select(rotation => Axis(rotation, 1)).ToArray();
 		Assert.True(turned[0] > 80);
 		Assert.Equal(turned[0], turned[1]);
 		Assert.True(turned[2] < turned[1] - 40);
@@ -191,7 +191,7 @@ public class JobTests
 		string[] stopped = Part(output, "Car 1", "position");
 		Assert.Equal(stopped[1], stopped[0]);
 		Assert.NotEqual(stopped[1], stopped[2]);
-		float[] moved = Enumerable.Range(1, 8).Select(n => Z(Part(output, "Car " + n, "position")[^1]) - Z(Part(output, "Car " + n, "position")[^2])).ToArray();
+		float[] moved = Enumerable.Range(1, 8).Select(n => Axis(Part(output, "Car " + n, "position")[^1], 2) - Axis(Part(output, "Car " + n, "position")[^2], 2)).ToArray();
 		Assert.Equal(7, moved.Count(distance => System.Math.Abs(distance - moved.Min()) < 0.01));
 		int convict = System.Array.FindIndex(moved, distance => System.Math.Abs(distance - 2 * moved.Min()) < 0.01) + 1;
 		string[] dot = Part(output, "Red Dot", "position");
@@ -201,14 +201,10 @@ public class JobTests
 		Assert.Equal(new[] { true }, Active(output, "Win"));
 	}
 
-	static float Y(string vector)
+	/// <summary>One axis of a printed vector: 0 x, 1 y, 2 z.</summary>
+	static float Axis(string vector, int axis)
 	{
-		return float.Parse(vector.Trim('(', ')').Split(", ")[1], System.Globalization.CultureInfo.InvariantCulture);
-	}
-
-	static float Z(string vector)
-	{
-		return float.Parse(vector.Trim('(', ')').Split(", ")[2], System.Globalization.CultureInfo.InvariantCulture);
+		return float.Parse(vector.Trim('(', ')').Split(", ")[axis], System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	[Fact]
