@@ -9,7 +9,7 @@ using static Game;
 public class JobTests
 {
 	[Fact]
-	public void SplashRegistersForPushMessagesThenOpensTheMenu()
+	public async Task SplashRegistersForPushMessagesThenOpensTheMenu()
 	{
 		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
@@ -28,9 +28,9 @@ public class JobTests
 		server.Stop();
 		Assert.Contains("screen: kept awake", output);
 		Assert.Contains("analytics: Splash", output);
-		Assert.True(asked.IsCompletedSuccessfully);
-		Assert.StartsWith("/androidpush.php?savedevicecode=100000000001-", asked.Result);
-		Assert.Contains("&bid=com.example.policebus&deviceid=", asked.Result);
+		string url = await asked;
+		Assert.StartsWith("/androidpush.php?savedevicecode=100000000001-", url);
+		Assert.Contains("&bid=com.example.policebus&deviceid=", url);
 		Assert.Equal(new[] { true }, Active(output, "Splash"));
 		Assert.EndsWith("scene: MainMenu", Lines(output, "scene:").Last());
 	}
