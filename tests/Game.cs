@@ -28,7 +28,13 @@ public class Game
 	/// <summary>From the start to the level, each level before it skipped.</summary>
 	public static string[] SkipTo(int number)
 	{
-		return [.. Level(1), .. Enumerable.Repeat(Skip, number - 1).SelectMany(lines => lines)];
+		return [.. Level(1), .. Skips(number - 1)];
+	}
+
+	/// <summary>That many levels skipped, one after another.</summary>
+	public static string[] Skips(int count)
+	{
+		return Enumerable.Repeat(Skip, count).SelectMany(lines => lines).ToArray();
 	}
 
 	/// <summary>The line to hit each of the convicts or cars: only the level's target reacts.</summary>

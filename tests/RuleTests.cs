@@ -10,7 +10,7 @@ public class RuleTests
 	{
 		string output = new Game().Play([.. Level(1), "click SkipLevel", "click SkipLevelYes", "wait 3", "click Next", "prefs", "wait 3",
 			"click Pause", "click MainMenu", "wait 1", .. Level(1).Skip(1), "click SkipLevel", "click SkipLevelYes", "wait 3",
-			"click Next", "prefs", "wait 3", "click HelpOk", .. Enumerable.Repeat(Skip, 13).SelectMany(lines => lines), .. Drive,
+			"click Next", "prefs", "wait 3", "click HelpOk", .. Skips(13), .. Drive,
 			.. HitAll("'Bus 1'", "Car", 8, "6"), "wait 2", "show Win", "show Next", "prefs"]);
 		Assert.Equal(new[] { "2", "2", "15" }, Pref(output, "UnlockedLevel"));
 		Assert.Equal(new[] { "2", "2", "15" }, Pref(output, "LevelCondition"));
@@ -24,7 +24,7 @@ public class RuleTests
 		string[] menuAgain = { "click Pause", "click MainMenu", "wait 1", "click Play", "wait 3" };
 		string output = new Game().Play([.. SkipTo(5), .. menuAgain, "click Right", "show Next", "click Right", "show Next",
 			"show 'Lock Text'", "click Left", "click Left", "click Next", "click Level5", "wait 2", "click HelpOk",
-			.. Enumerable.Repeat(Skip, 5).SelectMany(lines => lines), .. menuAgain, "click Right", "click Right", "show Next",
+			.. Skips(5), .. menuAgain, "click Right", "click Right", "show Next",
 			"show 'Lock Text'", "click Next", "click Level10", "wait 2", "show 'Bus 3'", "show 'Bus 1'", "show 'Extra Panel'"]);
 		Assert.Equal(new[] { true, false, true }, Active(output, "Next"));
 		Assert.Equal(new[] { "\"This Bus will be unlocked at level 10\"", "\" \"" }, Part(output, "Lock Text", "text"));
