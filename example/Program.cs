@@ -48,7 +48,8 @@ public static class Program
 		switch (words[0])
 		{
 			case "click":
-				Button button = Active(words[1]) == null ? null : Active(words[1]).GetComponent<Button>();
+				GameObject tapped = Active(words[1]);
+				Button button = tapped == null ? null : tapped.GetComponent<Button>();
 				if (button == null || !button.interactable || !button.enabled)
 					Console.WriteLine("no button to tap: " + words[1]);
 				else
