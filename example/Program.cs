@@ -143,12 +143,17 @@ public static class Program
 		line.Append(", position " + transform.position + ", rotation " + transform.eulerAngles + ", scale " + transform.localScale);
 		if (transform.parent != null)
 			line.Append(", parent " + transform.parent.name);
+		RectTransform rect = transform as RectTransform;
+		if (rect != null && (rect.sizeDelta.x != 0 || rect.sizeDelta.y != 0))
+			line.Append(", size " + rect.sizeDelta);
 		Text text = gameObject.GetComponent<Text>();
 		if (text != null)
 			line.Append(", text \"" + text.text + "\"" + (text.enabled ? "" : " (hidden)"));
 		Image image = gameObject.GetComponent<Image>();
 		if (image != null && image.overrideSprite != null)
 			line.Append(", sprite " + image.overrideSprite.name);
+		if (image != null && !image.enabled)
+			line.Append(", image (hidden)");
 		Button button = gameObject.GetComponent<Button>();
 		if (button != null)
 			line.Append(", interactable " + button.interactable.ToString().ToLowerInvariant());

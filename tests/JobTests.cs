@@ -78,7 +78,7 @@ public class JobTests
 	[Fact]
 	public void BusSelectionBrowsesLocksAndGoesOn()
 	{
-		string output = new Game().Play([.. Buses, "click Right", "show Next", "show 'Lock Text'", "show Clip",
+		string output = new Game().Play([.. Buses, "show Clip", "click Right", "show Next", "show 'Lock Text'", "show Clip",
 			"click Right", "show Right", "show 'Lock Text'", "click Left", "click Left", "show Next", "show Clip", "show Left",
 			"click Back", "show MainMenu", "wait 1", "click Play", "wait 3", "click Next", "prefs"]);
 		Assert.Equal(new[] { false, true }, Active(output, "Next"));
@@ -88,6 +88,7 @@ public class JobTests
 		Assert.Equal(new[] { true }, Active(output, "MainMenu"));
 		Assert.Equal(new[] { "scene: Splash", "scene: MainMenu", "scene: VehicleSelection", "scene: MainMenu", "scene: VehicleSelection", "scene: LevelSelection" }, Lines(output, "scene:"));
 		Assert.Equal(new[] { "1" }, Pref(output, "GunSelection"));
+		Assert.Equal(new[] { "(120, 12.75)", "(70, 12.75)", "(120, 12.75)" }, Part(output, "Clip", "size"));
 	}
 
 	[Fact]
@@ -140,7 +141,7 @@ public class JobTests
 	{
 		string output = new Game().Play([.. Level(1), "show SwitchMode", "enter Player 'Bus Collider'", "show SwitchMode", "click SwitchMode",
 			"show SwitchMode", "show 'Bus Camera'", "show Up", "show Player", "show 'Bus 1'", "show Dashboard", "show Stick",
-			"click SwitchMode", "show SwitchMode", "show 'Bus Camera'", "show Up", "show Player", "show 'Bus 1'", "show Dashboard"]);
+			"click SwitchMode", "show SwitchMode", "show 'Bus Camera'", "show Up", "show Player", "show 'Bus 1'", "show Dashboard", "show Stick"]);
 		Assert.Equal(new[] { false, true, true, true }, Active(output, "SwitchMode"));
 		Assert.Equal(new[] { "walk", "drive" }, Part(output, "SwitchMode", "sprite").Where(sprite => sprite != "").ToArray());
 		Assert.Equal(new[] { true, false }, Active(output, "Bus Camera"));
@@ -149,6 +150,7 @@ public class JobTests
 		Assert.Equal(new[] { "Bus 1", "" }, Part(output, "Player", "parent"));
 		Assert.Equal(new[] { "false", "true" }, Part(output, "Bus 1", "kinematic"));
 		Assert.Equal(new[] { true, false }, Active(output, "Dashboard"));
+		Assert.Equal(new[] { "(hidden)", "" }, Part(output, "Stick", "image"));
 	}
 
 	[Fact]

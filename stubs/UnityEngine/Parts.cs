@@ -19,6 +19,11 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 		}
+
+		public override string ToString()
+		{
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", x, y);
+		}
 	}
 
 	public struct Vector3
