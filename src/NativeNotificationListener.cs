@@ -32,13 +32,16 @@ public class NativeNotificationListener	: MonoBehaviour
 
     void OnNotificationClicked(Dictionary<string, string> notification)
 	{
-		if(notification["action"]=="opengame")
+		string action, actioninfo;
+		if(!notification.TryGetValue("action", out action) || !notification.TryGetValue("actioninfo", out actioninfo))
+			return;
+		if(action=="opengame")
 		{
-			Application.OpenURL("market://details?id="+notification["actioninfo"]);
+			Application.OpenURL("market://details?id="+actioninfo);
 		}
-		else if(notification["action"]=="openurl")
+		else if(action=="openurl")
 		{
-			Application.OpenURL(notification["actioninfo"]);
+			Application.OpenURL(actioninfo);
 		}
 	}
 }
