@@ -20,7 +20,7 @@ public class time_time : MonoBehaviour {
 	void Update()
 	{
 		
-		// Truncated to whole seconds; 125 s left shows "2:5".
+		// Truncated to whole seconds; 125 s left shows "2:05".
 		int timeBalance = (int)(goal_time - Time.time);
 		minutes = timeBalance / 60;
 		seconds = timeBalance % 60;		
@@ -37,7 +37,7 @@ public class time_time : MonoBehaviour {
 			
 		}
 		
-		waqt.text = minutes + ":" + seconds;
+		waqt.text = minutes + ":" + seconds.ToString("00");
 		
 		if(PlayerPrefs.GetInt("cond") == 1 || PlayerPrefs.GetInt("cond") == 2)
 		{
