@@ -53,8 +53,10 @@ public class ConvictController : MonoBehaviour {
 			if(col.relativeVelocity.magnitude > 10f){
 				anim.SetTrigger("Dead");
 				// Disabling this script stops further trigger and collision handling for the dead
-				// convict. The coroutine already started still runs.
+				// convict. The coroutine already started still runs, and so would the repeating
+				// LookAt, which is cancelled.
 				GetComponent<ConvictController>().enabled=false;
+				CancelInvoke("LookAt");
 				GetComponent<BoxCollider>().enabled=false;
 				GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 				GetComponent<Rigidbody>().useGravity=false;
