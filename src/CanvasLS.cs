@@ -45,9 +45,7 @@ public class CanvasLS : MonoBehaviour {
 		}
 	}
 	void Update(){
-		// GetKey is true on every frame the key is held, so BackButton can start several LoadMain
-		// coroutines.
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 			BackButton ();
 	}
 	public void Level1 ()
