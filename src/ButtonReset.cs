@@ -15,7 +15,7 @@ public class ButtonReset : MonoBehaviour {
 	void Update () {
 		if(listHolder.GetComponent<ButtonEnhancer>().raycastResults.Count > 0)
 		{
-		if(listHolder.GetComponent<ButtonEnhancer>().raycastResults[0].gameObject.transform.name != name)
+		if(listHolder.GetComponent<ButtonEnhancer>().raycastResults[0].gameObject.name != name)
 		{
 			transform.localScale = new Vector3(1,1,0);
 		}

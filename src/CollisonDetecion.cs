@@ -33,7 +33,7 @@ public class CollisonDetecion : MonoBehaviour {
 		}
 	}
 	void LoadLevel(){
-		can.transform.GetChild(can.childCount-3).gameObject.SetActive(true);
+		can.GetChild(can.childCount-3).gameObject.SetActive(true);
 		// Condition 2 is the same value ConvictController writes when a convict is killed.
 		PlayerPrefs.SetInt("Condition",2);
 		Application.LoadLevel("GameOver");

@@ -77,12 +77,12 @@ public class ConvictController : MonoBehaviour {
 		transform.LookAt(wayPoints.GetChild(i));
 	}
 	void LoadLevel(){
-		can.transform.GetChild(can.childCount-3).gameObject.SetActive(true);
+		can.GetChild(can.childCount-3).gameObject.SetActive(true);
 		PlayerPrefs.SetInt("Condition",1);
 		Application.LoadLevel("GameOver");
 	}
 	void LoadLevel2(){
-		can.transform.GetChild(can.childCount-3).gameObject.SetActive(true);
+		can.GetChild(can.childCount-3).gameObject.SetActive(true);
 		PlayerPrefs.SetInt("Condition",2);
 		Application.LoadLevel("GameOver");
 	}

@@ -16,7 +16,7 @@ public class ConvictFollow : MonoBehaviour {
 		else{
 			convict=convictCarCollection.GetChild(convictNumber);
 			// When the convict is in a car, the first child is pushed to z 8.8.
-			transform.GetChild(0).transform.localPosition=new Vector3(0,0,8.8f);
+			transform.GetChild(0).localPosition=new Vector3(0,0,8.8f);
 		}
 	}
 	

@@ -14,7 +14,7 @@ public class DriveScript : MonoBehaviour {
 		if (col.gameObject.tag == "Bus Collider") {
 			// The bus object is the grandparent of the tagged collider, so the collider must stay
 			// two levels below it.
-			currentBus=col.gameObject.transform.parent.parent.gameObject;
+			currentBus=col.transform.parent.parent.gameObject;
 			can.GetChild(8).gameObject.SetActive(true);
 		}
 	}

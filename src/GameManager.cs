@@ -216,7 +216,7 @@ public class GameManager : MonoBehaviour
             rigidbodypause.pause = false;
             for (int i = 0; i < objs.Length; i++)
             {
-                objs[i].gameObject.SetActive(true);
+                objs[i].SetActive(true);
             }
         }
         else
@@ -234,7 +234,7 @@ public class GameManager : MonoBehaviour
             rigidbodypause.pause = true;
             for (int i = 0; i < objs.Length; i++)
             {
-                objs[i].gameObject.SetActive(false);
+                objs[i].SetActive(false);
             }
         }
     }

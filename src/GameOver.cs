@@ -24,12 +24,12 @@ public class GameOver : MonoBehaviour {
         // On level 15 the GameOver screen hides child 5 of the win panel.
         if(PlayerPrefs.GetInt("LevelCondition")==15)
         {
-            transform.GetChild(0).transform.GetChild(0).transform.GetChild(5).gameObject.SetActive(false);
+            transform.GetChild(0).GetChild(0).GetChild(5).gameObject.SetActive(false);
            
         }
         else
         {
-            transform.GetChild(0).transform.GetChild(0).transform.GetChild(5).gameObject.SetActive(true);
+            transform.GetChild(0).GetChild(0).GetChild(5).gameObject.SetActive(true);
         }
         // Condition values: 1 win, 2 and 4 two loss panels, 3 skipped. Any other value shows no
         // panel.
@@ -46,24 +46,24 @@ public class GameOver : MonoBehaviour {
                 }
             
             }
-            transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
+            transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
           
         }
         else if(PlayerPrefs.GetInt("Condition")==2)
         {
-            transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(true);
+            transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
             aud.PlayOneShot(gameLoseSound);
         }
         else if (PlayerPrefs.GetInt("Condition") == 4)
         {
-            transform.GetChild(0).transform.GetChild(3).gameObject.SetActive(true);
+            transform.GetChild(0).GetChild(3).gameObject.SetActive(true);
             aud.PlayOneShot(gameLoseSound);
 
         }
         else if (PlayerPrefs.GetInt("Condition") == 3)
         {
-            transform.GetChild(0).transform.GetChild(2).gameObject.SetActive(true);
-            transform.GetChild(0).transform.GetChild(2).GetChild(7).GetComponent<Text>().text =
+            transform.GetChild(0).GetChild(2).gameObject.SetActive(true);
+            transform.GetChild(0).GetChild(2).GetChild(7).GetComponent<Text>().text =
            "You skipped level " + PlayerPrefs.GetInt("LevelCondition").ToString();
 
         }

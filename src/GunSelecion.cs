@@ -36,7 +36,7 @@ public class GunSelecion : MonoBehaviour
     public void Back()
     {
         Click();
-        loading.gameObject.SetActive(true);
+        loading.SetActive(true);
         Application.LoadLevel("MainMenu");
     }
 
@@ -51,9 +51,9 @@ public class GunSelecion : MonoBehaviour
         {
             
             index++;
-            m16.gameObject.SetActive(false);
-            m11.gameObject.SetActive(true);
-            leftButton.gameObject.SetActive(true);
+            m16.SetActive(false);
+            m11.SetActive(true);
+            leftButton.SetActive(true);
             // The bar widths are fixed stat displays for each bus; Left sets the same widths when
             // it returns to that bus.
             clip.GetComponent<RectTransform>().sizeDelta = new Vector2(70, 12.75f);
@@ -78,10 +78,10 @@ public class GunSelecion : MonoBehaviour
         else if (index == 1)
         {
             index++;
-            m11.gameObject.SetActive(false);
-            mk11.gameObject.SetActive(true);
-            leftButton.gameObject.SetActive(true);
-            rightButton.gameObject.SetActive(false); 
+            m11.SetActive(false);
+            mk11.SetActive(true);
+            leftButton.SetActive(true);
+            rightButton.SetActive(false); 
             clip.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 12.75f);
             accuracy.GetComponent<RectTransform>().sizeDelta = new Vector2(80, 12.75f);
             stability.GetComponent<RectTransform>().sizeDelta = new Vector2(70, 12.75f);
@@ -107,9 +107,9 @@ public class GunSelecion : MonoBehaviour
         if (index == 2)
         {
             index--;
-            mk11.gameObject.SetActive(false);
-            m11.gameObject.SetActive(true);
-            rightButton.gameObject.SetActive(true);
+            mk11.SetActive(false);
+            m11.SetActive(true);
+            rightButton.SetActive(true);
             clip.GetComponent<RectTransform>().sizeDelta = new Vector2(70, 12.75f);
             accuracy.GetComponent<RectTransform>().sizeDelta = new Vector2(60, 12.75f);
             stability.GetComponent<RectTransform>().sizeDelta = new Vector2(60, 12.75f);
@@ -129,10 +129,10 @@ public class GunSelecion : MonoBehaviour
         else if (index == 1)
         {
             index--;
-            m11.gameObject.SetActive(false);
-            m16.gameObject.SetActive(true);
-            leftButton.gameObject.SetActive(false);
-            rightButton.gameObject.SetActive(true);
+            m11.SetActive(false);
+            m16.SetActive(true);
+            leftButton.SetActive(false);
+            rightButton.SetActive(true);
             clip.GetComponent<RectTransform>().sizeDelta = new Vector2(120, 12.75f);
             accuracy.GetComponent<RectTransform>().sizeDelta = new Vector2(50, 12.75f);
             stability.GetComponent<RectTransform>().sizeDelta = new Vector2(20, 12.75f);
@@ -146,14 +146,14 @@ public class GunSelecion : MonoBehaviour
     public void Next()
     {
         Click();
-        loading.gameObject.SetActive(true);
+        loading.SetActive(true);
         Application.LoadLevel("LevelSelection");
     }
     public void UnlockDialouge()
     {
         Click();
-        unlock.gameObject.SetActive(false);
-        pannel.gameObject.SetActive(false);
+        unlock.SetActive(false);
+        pannel.SetActive(false);
     }
     void Click()
     {

@@ -16,10 +16,10 @@ public class Traffic : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Needs at least four wheel entries or this throws.
-		wheels[0].transform.Rotate (this.speed * Time.deltaTime, 0, 0);
-		wheels[1].transform.Rotate (this.speed * Time.deltaTime, 0, 0);
-		wheels[2].transform.Rotate (this.speed * Time.deltaTime, 0, 0);
-		wheels[3].transform.Rotate (this.speed * Time.deltaTime, 0, 0);
+		wheels[0].Rotate (speed * Time.deltaTime, 0, 0);
+		wheels[1].Rotate (speed * Time.deltaTime, 0, 0);
+		wheels[2].Rotate (speed * Time.deltaTime, 0, 0);
+		wheels[3].Rotate (speed * Time.deltaTime, 0, 0);
 	}
 
 	void OnCollisionEnter (Collision col)
@@ -60,7 +60,7 @@ public class Traffic : MonoBehaviour {
 			if(convict == true)
 			{
 				// Needs the trigger collider to have a parent and a grandparent.
-				if(col.gameObject.transform.parent.parent.tag=="Bus")
+				if(col.transform.parent.parent.tag=="Bus")
 				{
 					move.ChangeSpeed(10f);
 				}
@@ -79,7 +79,7 @@ public class Traffic : MonoBehaviour {
 	void LoadLevel ()
 	{
 		// Relies on the Canvas child order; the third from last is the loading screen.
-		can.transform.GetChild(can.childCount-3).gameObject.SetActive(true);
+		can.GetChild(can.childCount-3).gameObject.SetActive(true);
 		PlayerPrefs.SetInt("Condition",1);
 		Application.LoadLevel("GameOver");
 	}

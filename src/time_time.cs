@@ -32,8 +32,8 @@ public class time_time : MonoBehaviour {
 			{
 				StartCoroutine("wait");i++;GetComponent<Text>().enabled=false;
 			}
-			can.transform.GetChild(15).gameObject.SetActive(true);
-			can.transform.GetChild(15).GetChild(0).GetChild(0).gameObject.SetActive(true);
+			can.GetChild(15).gameObject.SetActive(true);
+			can.GetChild(15).GetChild(0).GetChild(0).gameObject.SetActive(true);
 			
 		}
 		
@@ -58,7 +58,7 @@ public class time_time : MonoBehaviour {
 	IEnumerator wait ()
 	{
 		yield return new WaitForSeconds(2);
-		can.transform.GetChild(can.childCount-3).gameObject.SetActive(true);
+		can.GetChild(can.childCount-3).gameObject.SetActive(true);
 		PlayerPrefs.SetInt("Condition",4);
 		Application.LoadLevel("GameOver");
 	}
