@@ -29,7 +29,7 @@ public class GunSelecion : MonoBehaviour
         
         GoogleAnalytics.instance.LogScreen("BusSelecion");
         PlayerPrefs.SetInt("GunSelection", 1);
-        lockDialouge.GetComponent<Text>().text = " ";
+        lockDialouge.text = " ";
         aud = GetComponent<AudioSource>();
         }
 
@@ -65,12 +65,12 @@ public class GunSelecion : MonoBehaviour
             if (PlayerPrefs.GetInt("UnlockedLevel") >= 5)
             {
                 nextButton.SetActive(true);
-                lockDialouge.GetComponent<Text>().text = " ";
+                lockDialouge.text = " ";
             }
             else
             {
                 nextButton.SetActive(false);
-                lockDialouge.GetComponent<Text>().text = "This Bus will be unlocked at level 5";
+                lockDialouge.text = "This Bus will be unlocked at level 5";
             }
 
             PlayerPrefs.SetInt("GunSelection",2);
@@ -90,12 +90,12 @@ public class GunSelecion : MonoBehaviour
             if (PlayerPrefs.GetInt("UnlockedLevel") >= 10)
             {
                 nextButton.SetActive(true);
-                lockDialouge.GetComponent<Text>().text = " ";
+                lockDialouge.text = " ";
             }
             else
             {
                 nextButton.SetActive(false);
-                lockDialouge.GetComponent<Text>().text = "This Bus will be unlocked at level 10";
+                lockDialouge.text = "This Bus will be unlocked at level 10";
             }
             PlayerPrefs.SetInt("GunSelection", 3);
         }
@@ -117,12 +117,12 @@ public class GunSelecion : MonoBehaviour
             if (PlayerPrefs.GetInt("UnlockedLevel") >= 5)
             {
                 nextButton.SetActive(true);
-                lockDialouge.GetComponent<Text>().text = " ";
+                lockDialouge.text = " ";
             }
             else
             {
                 nextButton.SetActive(false);
-                lockDialouge.GetComponent<Text>().text = "This bus will be unlocked at level 5";
+                lockDialouge.text = "This bus will be unlocked at level 5";
             }
             PlayerPrefs.SetInt("GunSelection", 2);
         }
@@ -140,7 +140,7 @@ public class GunSelecion : MonoBehaviour
             // The first bus is never locked.
             nextButton.SetActive(true);
             PlayerPrefs.SetInt("GunSelection", 1);
-            lockDialouge.GetComponent<Text>().text = " ";
+            lockDialouge.text = " ";
         }
     }
     public void Next()

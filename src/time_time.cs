@@ -30,7 +30,7 @@ public class time_time : MonoBehaviour {
 			// i keeps the GameOver coroutine from starting more than once.
 			if(i==0)
 			{
-				StartCoroutine("wait");i++;GetComponent<Text>().enabled=false;
+				StartCoroutine("wait");i++;waqt.enabled=false;
 			}
 			can.GetChild(15).gameObject.SetActive(true);
 			can.GetChild(15).GetChild(0).GetChild(0).gameObject.SetActive(true);
