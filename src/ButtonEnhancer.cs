@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 public class ButtonEnhancer : MonoBehaviour {
-	RaycastHit hit;
-	GameObject tempGameObject;
 	public List<RaycastResult> raycastResults = new List<RaycastResult>();
 	// Use this for initialization
 	void Start () {

@@ -21,7 +21,6 @@ public class UIController : MonoBehaviour {
 	public float turn;
 
 
-	int p=0;
 	// Use this for initialization
 	void Start () {
 	

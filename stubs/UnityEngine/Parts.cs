@@ -178,8 +178,4 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 	}
-
-	public struct RaycastHit
-	{
-	}
 }
