@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour
     public AudioClip clikSound;
     public Sprite muteImage,soundImage;
     public GameObject sou;
-    private bool flag;
+    private bool driving;
     public int childNumber;
 
 
@@ -190,13 +190,13 @@ public class GameManager : MonoBehaviour
 
 
     /// <summary>
-    /// Each call toggles between driving and walking; the first call enters driving because flag
+    /// Each call toggles between driving and walking; the first call enters driving because driving
     /// starts false.
     /// </summary>
     public void SwitchMode()
     {
-        flag = !flag;
-        if (flag)
+        driving = !driving;
+        if (driving)
         {
             busCamera.SetActive(true);
             mainPlayer.SetActive(false);
