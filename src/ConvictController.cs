@@ -6,7 +6,7 @@ public class ConvictController : MonoBehaviour {
 	public bool convictFlag;
 	Animator anim;
 	Transform can;
-	int i;
+	int wayPointIndex;
 	void Start () {
 		anim = GetComponent<Animator> ();
 		can = GameObject.Find ("Canvas").transform;
@@ -28,16 +28,16 @@ public class ConvictController : MonoBehaviour {
 			// A reached waypoint is hidden so it cannot trigger again until ActiveAllWayPoints
 			// restores it.
 			col.gameObject.SetActive(false);
-			if(i<wayPoints.childCount-1)
-				i++;
+			if(wayPointIndex<wayPoints.childCount-1)
+				wayPointIndex++;
 			else {
 				// After the last waypoint, waypoint 0 is shown at once because it becomes the
 				// target immediately. The rest return two seconds later.
 				wayPoints.GetChild(0).gameObject.SetActive(true);
 				Invoke("ActiveAllWayPoints",2f);
-				i=0;
+				wayPointIndex=0;
 			}
-			transform.LookAt(wayPoints.GetChild(i));
+			transform.LookAt(wayPoints.GetChild(wayPointIndex));
 		}
 		if (col.gameObject.tag == "Trigger"&&convictFlag) {
 			anim.SetFloat("Speed",5f);
@@ -74,7 +74,7 @@ public class ConvictController : MonoBehaviour {
 		}
 	}
 	void LookAt(){
-		transform.LookAt(wayPoints.GetChild(i));
+		transform.LookAt(wayPoints.GetChild(wayPointIndex));
 	}
 	void LoadLevel(){
 		can.GetChild(can.childCount-3).gameObject.SetActive(true);
