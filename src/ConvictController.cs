@@ -47,7 +47,7 @@ public class ConvictController : MonoBehaviour {
 	void OnCollisionEnter(Collision col){
 		if (col.gameObject.tag == "Player"&&convictFlag) {
 			anim.SetBool("Caught",true);
-			StartCoroutine(RandonChance(1));
+			StartCoroutine(ShowResult(1));
 		}
 		else if (col.gameObject.tag == "Bus") {
 			if(col.relativeVelocity.magnitude > 10f){
@@ -61,7 +61,7 @@ public class ConvictController : MonoBehaviour {
 				GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 				GetComponent<Rigidbody>().useGravity=false;
 				gameObject.tag="Untagged";
-				StartCoroutine(RandonChance(0));
+				StartCoroutine(ShowResult(0));
 				
 			}
 		}
@@ -86,11 +86,11 @@ public class ConvictController : MonoBehaviour {
 		PlayerPrefs.SetInt("Condition",2);
 		Application.LoadLevel("GameOver");
 	}
-	IEnumerator RandonChance(int a){
+	IEnumerator ShowResult(int result){
 		yield return new WaitForSeconds(2);
 		// 1 means caught, which shows child 16 and sets Condition 1. Any other value means killed,
 		// which shows child 15 and sets Condition 2.
-		if(a==1){
+		if(result==1){
 			can.GetChild(16).gameObject.SetActive(true);
 			Invoke("LoadLevel",2f);
 			print ("caught");
