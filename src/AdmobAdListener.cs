@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-// AdmobAdListner needs to be attached to the main camera to receive listener messages from AdmobAdAgent at runtime.
+// AdmobAdListener needs to be attached to the main camera to receive listener messages from AdmobAdAgent at runtime.
 public class AdmobAdListener : MonoBehaviour
 {
 	public bool debug = true;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 
 /*
-	NativeNotificationListner needs to be attached to a game object in the scene to receive listener messages from NativeNotificationAgent at runtime.
+	NativeNotificationListener needs to be attached to a game object in the scene to receive listener messages from NativeNotificationAgent at runtime.
 	When attached, this object will persist across scene changes.
 */
 
