@@ -70,11 +70,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public bool activeSelf
 		{
 			get { return self; }
